@@ -9,8 +9,8 @@ public class SmoothFollow : MonoBehaviour
 {
     public Transform target;
     public bool ready;
-    float distance = 10.0f;
-    float damping = 3.0f;
+    const float distance = 10.0f;
+    const float damping = 3.0f;
     bool arrived;
 
     void LateUpdate()
