@@ -34,7 +34,7 @@ public class Controls : MonoBehaviour
                 {
                     if (hit.collider.name == "up")
                     {
-                        ParentHingeJoint.GetComponent<Helicopter_Physics>().height += 1;
+                        ParentHingeJoint.GetComponent<Helicopter_Physics>().height = 1;
                         // Alpha 0.30 marks the button as held. The RGB values are copied across
                         // unchanged.
                         up.gameObject.GetComponent<SpriteRenderer>().color = new Color(up.gameObject.GetComponent<SpriteRenderer>().color.r, up.collider.gameObject.GetComponent<SpriteRenderer>().color.g, up.collider.gameObject.GetComponent<SpriteRenderer>().color.b, 0.30f);

@@ -52,6 +52,8 @@ public class Retry_Dialog : MonoBehaviour {
 
 					Time.timeScale =1;
 					AddsHandlerReference.AddsHandler.SaveMeAdds ();
+					// The dialog is done with its crash script, so a later dialog won't call it.
+					notification = null;
 					gameObject.SetActive(false);
 				}
 
@@ -61,6 +63,7 @@ public class Retry_Dialog : MonoBehaviour {
 					// Invoking an event with no subscribers throws, so something must subscribe
 					// before "No" is pressed.
 					notification();
+					notification = null;
 					gameObject.SetActive(false);
 				}
 			}

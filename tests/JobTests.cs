@@ -116,8 +116,8 @@ public class JobTests
         Assert.True(Physics.height == -1 && down.color.a == 0.30f);
         Run("up 2");
         Assert.True(Physics.height == 0 && down.color.a == 1);
-        // A touch on nothing, and a lift away from the button, change nothing.
-        Run("down 3 400 100", "up 3", "down 2 740 300", "move 2 400 100", "up 2");
+        // A touch on nothing, and a lift away from a button, change nothing; up then climbs.
+        Run("down 3 400 100", "up 3", "down 2 740 180", "move 2 400 100", "up 2", "down 2 740 300", "move 2 400 100", "up 2");
         Assert.True(Physics.height == 1 && up.color.a == 0.30f);
         Get<Controls>("Altitude Controller").altitudeReset();
         Assert.True(Physics.height == 1 && up.color.a == 1);
@@ -269,7 +269,16 @@ public class JobTests
     [Fact]
     public void NoEndsTheFlightWithTheCrash()
     {
-        Start("Level1", "wait 20", "wait 2.5", "down 2 740 180", "wait 5", "tap 500 240");
+        // A retried flight and an ended one leave no crash script for the next No to call.
+        string[] crash = { "wait 22.5", "down 2 740 180", "wait 5" };
+        Start("Level1", crash);
+        Run("tap 300 240", "tap 760 440", "tap 400 180");
+        Run(crash);
+        Run("tap 500 240", "wait 0.3");
+        Assert.Equal("Game Over", Application.loadedLevelName);
+        device = new Device("Level1");
+        Run(crash);
+        Run("tap 500 240");
         timer tm = Get<timer>("Timer");
         AudioSource engine = Get<AudioSource>("Engine Sound");
         Assert.True(!engine.isPlaying && engine.lastPlayed.name == "crash");

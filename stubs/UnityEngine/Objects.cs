@@ -156,6 +156,8 @@ namespace UnityEngine
         // Runs the named IEnumerator method to its first yield now, the rest as its waits end.
         public void StartCoroutine(string methodName)
         {
+            // As in the engine, an ended object's script starts none.
+            if (!Engine.objects.Contains(gameObject)) throw new InvalidOperationException(name + " has been destroyed");
             Routine routine = new Routine { name = methodName, steps = (IEnumerator)Method(methodName).Invoke(this, null) };
             routines.Add(routine);
             Step(routine);
