@@ -14,7 +14,7 @@ public class Altitude_Calculator : MonoBehaviour {
     SmoothFollow jsScript;
 	// Use this for initialization
 	void Start () {
-        jsScript = GameObject.Find("heck").gameObject.GetComponent<SmoothFollow>();
+        jsScript = GameObject.Find("heck").GetComponent<SmoothFollow>();
 	}
 	
 	// Update is called once per frame
@@ -49,13 +49,13 @@ public class Altitude_Calculator : MonoBehaviour {
 
 		/*display the altitude color  */
 			if(hit.distance>=10 && hit.distance<=20){
-				altitude.GetComponent<TextMesh>().color = new Color(0,1,0,1);
+				altitude.GetComponent<TextMesh>().color = Color.green;
 			}
 			else if(hit.distance>20){
-				altitude.GetComponent<TextMesh>().color = new Color(0,0,1,1);
+				altitude.GetComponent<TextMesh>().color = Color.blue;
 			}
 			else{
-				altitude.GetComponent<TextMesh>().color = new Color(1,0,0,1);
+				altitude.GetComponent<TextMesh>().color = Color.red;
 			}
 
 			Debug.DrawLine(transform.position,hit.point,Color.red);

@@ -37,12 +37,12 @@ public class Controls : MonoBehaviour
                         ParentHingeJoint.GetComponent<Helicopter_Physics>().height = 1;
                         // Alpha 0.30 marks the button as held. The RGB values are copied across
                         // unchanged.
-                        up.gameObject.GetComponent<SpriteRenderer>().color = new Color(up.gameObject.GetComponent<SpriteRenderer>().color.r, up.collider.gameObject.GetComponent<SpriteRenderer>().color.g, up.collider.gameObject.GetComponent<SpriteRenderer>().color.b, 0.30f);
+                        up.GetComponent<SpriteRenderer>().color = new Color(up.GetComponent<SpriteRenderer>().color.r, up.GetComponent<SpriteRenderer>().color.g, up.GetComponent<SpriteRenderer>().color.b, 0.30f);
                     }
                     if (hit.collider.name == "down")
                     {
                         ParentHingeJoint.GetComponent<Helicopter_Physics>().height = -1;
-                        down.collider.gameObject.GetComponent<SpriteRenderer>().color = new Color(down.gameObject.GetComponent<SpriteRenderer>().color.r, down.collider.gameObject.GetComponent<SpriteRenderer>().color.g, down.collider.gameObject.GetComponent<SpriteRenderer>().color.b, 0.30f);
+                        down.GetComponent<SpriteRenderer>().color = new Color(down.GetComponent<SpriteRenderer>().color.r, down.GetComponent<SpriteRenderer>().color.g, down.GetComponent<SpriteRenderer>().color.b, 0.30f);
                         print("I am called");
                     }
                 }
@@ -53,9 +53,9 @@ public class Controls : MonoBehaviour
                     if (hit.collider.name == "boundries")
                     {
                         ParentHingeJoint.GetComponent<Helicopter_Physics>().height = 0;
-                        up.gameObject.GetComponent<SpriteRenderer>().color = new Color(up.gameObject.GetComponent<SpriteRenderer>().color.r, up.collider.gameObject.GetComponent<SpriteRenderer>().color.g, up.collider.gameObject.GetComponent<SpriteRenderer>().color.b, 1);
+                        up.GetComponent<SpriteRenderer>().color = new Color(up.GetComponent<SpriteRenderer>().color.r, up.GetComponent<SpriteRenderer>().color.g, up.GetComponent<SpriteRenderer>().color.b, 1);
                         ParentHingeJoint.GetComponent<Helicopter_Physics>().height = 0;
-                        down.collider.gameObject.GetComponent<SpriteRenderer>().color = new Color(down.gameObject.GetComponent<SpriteRenderer>().color.r, down.collider.gameObject.GetComponent<SpriteRenderer>().color.g, down.collider.gameObject.GetComponent<SpriteRenderer>().color.b, 1);
+                        down.GetComponent<SpriteRenderer>().color = new Color(down.GetComponent<SpriteRenderer>().color.r, down.GetComponent<SpriteRenderer>().color.g, down.GetComponent<SpriteRenderer>().color.b, 1);
                     }
                 }
                 // A release only counts when the finger lifts over the same button. Lifting
@@ -65,12 +65,12 @@ public class Controls : MonoBehaviour
                     if (hit.collider.name == "up")
                     {
                         ParentHingeJoint.GetComponent<Helicopter_Physics>().height = 0;
-                        up.gameObject.GetComponent<SpriteRenderer>().color = new Color(up.gameObject.GetComponent<SpriteRenderer>().color.r, up.collider.gameObject.GetComponent<SpriteRenderer>().color.g, up.collider.gameObject.GetComponent<SpriteRenderer>().color.b, 1);
+                        up.GetComponent<SpriteRenderer>().color = new Color(up.GetComponent<SpriteRenderer>().color.r, up.GetComponent<SpriteRenderer>().color.g, up.GetComponent<SpriteRenderer>().color.b, 1);
                     }
                     if (hit.collider.name == "down")
                     {
                         ParentHingeJoint.GetComponent<Helicopter_Physics>().height = 0;
-                        down.collider.gameObject.GetComponent<SpriteRenderer>().color = new Color(down.gameObject.GetComponent<SpriteRenderer>().color.r, down.collider.gameObject.GetComponent<SpriteRenderer>().color.g, down.collider.gameObject.GetComponent<SpriteRenderer>().color.b, 1);
+                        down.GetComponent<SpriteRenderer>().color = new Color(down.GetComponent<SpriteRenderer>().color.r, down.GetComponent<SpriteRenderer>().color.g, down.GetComponent<SpriteRenderer>().color.b, 1);
                     }
                 }
             }
@@ -82,14 +82,14 @@ public class Controls : MonoBehaviour
     /// </summary>
     public void altitudeReset()
     {
-        up.gameObject.GetComponent<SpriteRenderer>().color = new Color(up.gameObject.GetComponent<SpriteRenderer>().color.r, up.collider.gameObject.GetComponent<SpriteRenderer>().color.g, up.collider.gameObject.GetComponent<SpriteRenderer>().color.b, 1);
-        down.collider.gameObject.GetComponent<SpriteRenderer>().color = new Color(down.gameObject.GetComponent<SpriteRenderer>().color.r, down.collider.gameObject.GetComponent<SpriteRenderer>().color.g, down.collider.gameObject.GetComponent<SpriteRenderer>().color.b, 1);
+        up.GetComponent<SpriteRenderer>().color = new Color(up.GetComponent<SpriteRenderer>().color.r, up.GetComponent<SpriteRenderer>().color.g, up.GetComponent<SpriteRenderer>().color.b, 1);
+        down.GetComponent<SpriteRenderer>().color = new Color(down.GetComponent<SpriteRenderer>().color.r, down.GetComponent<SpriteRenderer>().color.g, down.GetComponent<SpriteRenderer>().color.b, 1);
     }
 
     
     public void refreshSprites()
     {
-        up.gameObject.GetComponent<SpriteRenderer>().color = new Color(up.gameObject.GetComponent<SpriteRenderer>().color.r, up.collider.gameObject.GetComponent<SpriteRenderer>().color.g, up.collider.gameObject.GetComponent<SpriteRenderer>().color.b, 1);
-        down.collider.gameObject.GetComponent<SpriteRenderer>().color = new Color(down.gameObject.GetComponent<SpriteRenderer>().color.r, down.collider.gameObject.GetComponent<SpriteRenderer>().color.g, down.collider.gameObject.GetComponent<SpriteRenderer>().color.b, 1);
+        up.GetComponent<SpriteRenderer>().color = new Color(up.GetComponent<SpriteRenderer>().color.r, up.GetComponent<SpriteRenderer>().color.g, up.GetComponent<SpriteRenderer>().color.b, 1);
+        down.GetComponent<SpriteRenderer>().color = new Color(down.GetComponent<SpriteRenderer>().color.r, down.GetComponent<SpriteRenderer>().color.g, down.GetComponent<SpriteRenderer>().color.b, 1);
     }
 }

@@ -92,7 +92,7 @@ public class Gameinterfacecontroller : MonoBehaviour {
     /// </summary>
     IEnumerator htf()
     {
-        howTofly.GetComponent<Animation>().animation.CrossFade("bigDialogAnimations");
+        howTofly.GetComponent<Animation>().CrossFade("bigDialogAnimations");
         // WaitForSeconds uses scaled time, so this wait stops while timeScale is 0 during a pause.
         yield return new WaitForSeconds(8);
         howTofly.SetActive(false);
@@ -105,7 +105,7 @@ public class Gameinterfacecontroller : MonoBehaviour {
     /// </summary>
     IEnumerator lngds()
     {
-        legends.GetComponent<Animation>().animation.CrossFade("bigDialogAnimations");
+        legends.GetComponent<Animation>().CrossFade("bigDialogAnimations");
         yield return new WaitForSeconds(8);
         legends.SetActive(false);
         StartCoroutine("delay");
@@ -116,23 +116,23 @@ public class Gameinterfacecontroller : MonoBehaviour {
     /// </summary>
     IEnumerator delay()
     {
-        one.GetComponent<Animation>().animation.CrossFade("dialogsAnimation");
+        one.GetComponent<Animation>().CrossFade("dialogsAnimation");
         yield return new WaitForSeconds(2);
         count++;
         StopCoroutine("delay");
     }
 
 	public void enableGameControls(){
-		joypad.gameObject.SetActive(true);
-		pausepad.gameObject.SetActive(true);
+		joypad.SetActive(true);
+		pausepad.SetActive(true);
 		map.SetActive (true);
 		pauseButton.SetActive (true);
 		time.status = true;
 	}
 
 	public void disableGameControls(){
-		joypad.gameObject.SetActive (false);
-		pausepad.gameObject.SetActive (false);
+		joypad.SetActive (false);
+		pausepad.SetActive (false);
 		map.SetActive (false);
 		time.status = false;
         pauseButton.SetActive(false);
@@ -174,8 +174,8 @@ public class Gameinterfacecontroller : MonoBehaviour {
         // Setting pauseDialogs keeps Update from re-enabling the controls. timeScale 0 freezes
         // physics and the tutorial waits.
         pauseDialogs = true;
-		joypad.gameObject.SetActive (false);
-		pausepad.gameObject.SetActive (false);
+		joypad.SetActive (false);
+		pausepad.SetActive (false);
 		pauseDialog.SetActive (true);
 		pauseButton.SetActive (false);
 		map.SetActive (false);

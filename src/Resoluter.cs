@@ -10,7 +10,7 @@ public class Resoluter : MonoBehaviour {
 
     void Awake()
     {
-        renderer = gameObject.GetComponent<SpriteRenderer>(); ;
+        renderer = GetComponent<SpriteRenderer>();
         // The parent must carry a Camera.
         parentCamera = transform.parent.camera;
         resizer();
@@ -23,7 +23,7 @@ public class Resoluter : MonoBehaviour {
 
     public void resizer()
     {
-        gameObject.transform.localScale = new Vector3(1, 1, 1);
+        transform.localScale = Vector3.one;
 
         float spriteWidth = renderer.sprite.bounds.size.x;
         float spriteHeight = renderer.sprite.bounds.size.y;
@@ -32,8 +32,6 @@ public class Resoluter : MonoBehaviour {
         // Example: orthographicSize 5 at 1920x1080 gives a height of 10 and a width of 10 / 1080 *
         // 1920 ≈ 17.78 units.
         float screenWidth = (ortoSize / Screen.height) * Screen.width;
-
-        Vector3 defaultSize = new Vector3(1, 1, 1);
 
         spriteHeight = ortoSize / spriteHeight;
         spriteWidth = screenWidth / spriteWidth;

@@ -17,7 +17,7 @@ public class TerrainCrash : MonoBehaviour {
 				// Action then runs when Retry_Dialog raises notification, so the dialog ends the
 				// flight.
 				Retry_Dialog.notification += new Retry_Dialog.BroadCast(Action);
-				GameObject rtr = Instantiate(Resources.Load("Retry-Camera")as GameObject,new Vector3(0,-1000,0),Quaternion.identity)as GameObject;
+				Instantiate(Resources.Load("Retry-Camera"),new Vector3(0,-1000,0),Quaternion.identity);
 			}
 			else
 			{
@@ -33,8 +33,8 @@ public class TerrainCrash : MonoBehaviour {
 
 	IEnumerator playClip()
 	{
-		GameObject.FindGameObjectWithTag("Heli").GetComponent<AudioSource>().audio.Stop();
-		GameObject.FindGameObjectWithTag("Heli").GetComponent<AudioSource>().audio.PlayOneShot(clip);
+		GameObject.FindGameObjectWithTag("Heli").GetComponent<AudioSource>().Stop();
+		GameObject.FindGameObjectWithTag("Heli").GetComponent<AudioSource>().PlayOneShot(clip);
 		yield return new WaitForSeconds(0.2f);
 		PlayerPrefs.SetInt("Time",tm.seconds);
 		PlayerPrefs.SetString("GameOver","Crash");

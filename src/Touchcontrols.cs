@@ -23,7 +23,7 @@ public class Touchcontrols : MonoBehaviour {
 			}
 			if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) {
 				finger = null;
-				offset = new Vector3(0, 0, 0);
+				offset = Vector3.zero;
 			} else {
 				offset = (ray.origin - transform.position) * (2 / collider.size.x);
 			}

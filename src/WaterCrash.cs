@@ -19,7 +19,7 @@ public class WaterCrash : MonoBehaviour {
 
 			if(PlayerPrefs.GetInt("GlobalRetry",3) > 0 && PlayerPrefs.GetInt("LocalRetry",1) > 0){
 				Retry_Dialog.notification += new Retry_Dialog.BroadCast(Action);
-				GameObject rtr = Instantiate(Resources.Load("Retry-Camera")as GameObject,new Vector3(0,-1000,0),Quaternion.identity)as GameObject;
+				Instantiate(Resources.Load("Retry-Camera"),new Vector3(0,-1000,0),Quaternion.identity);
 			}
 			else
 			{
@@ -35,8 +35,8 @@ public class WaterCrash : MonoBehaviour {
 
 	IEnumerator playClip()
 	{
-		GameObject.FindGameObjectWithTag("Heli").GetComponent<AudioSource>().audio.Stop();
-		GameObject.FindGameObjectWithTag("Heli").GetComponent<AudioSource>().audio.PlayOneShot(clip);
+		GameObject.FindGameObjectWithTag("Heli").GetComponent<AudioSource>().Stop();
+		GameObject.FindGameObjectWithTag("Heli").GetComponent<AudioSource>().PlayOneShot(clip);
 		// The short wait lets the crash clip start before the level changes.
 		yield return new WaitForSeconds(0.2f);
 		PlayerPrefs.SetInt("Time",tm.seconds);

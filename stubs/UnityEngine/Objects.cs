@@ -41,7 +41,6 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)components[0];
-        public GameObject gameObject => this;
         public Collider collider => GetComponent<Collider>();
         public bool activeSelf => active;
         internal bool live => active && (transform.parent == null || transform.parent.gameObject.live);
@@ -82,8 +81,6 @@ namespace UnityEngine
         public Camera camera => GetComponent<Camera>();
         public Collider collider => GetComponent<Collider>();
         public Rigidbody rigidbody => GetComponent<Rigidbody>();
-        public Animation animation => GetComponent<Animation>();
-        public AudioSource audio => GetComponent<AudioSource>();
 
         internal virtual Component CopyTo(GameObject owner)
         {
@@ -100,7 +97,7 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
-        public Vector3 localScale = new Vector3(1, 1, 1);
+        public Vector3 localScale = Vector3.one;
 
         public Transform parent
         {
@@ -232,7 +229,7 @@ namespace UnityEngine
     public class Collider : Component
     {
         public Vector3 center;
-        public Vector3 size = new Vector3(1, 1, 1);
+        public Vector3 size = Vector3.one;
         public bool isTrigger;
         internal N.Vector3 min => (transform.position + center - size * 0.5f).V;
         internal N.Vector3 max => (transform.position + center + size * 0.5f).V;
