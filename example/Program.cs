@@ -1,6 +1,6 @@
-// The start: it does the engine's part for the scripts in src/. It builds the scenes, runs the engine
-// stand-in's frame loop on the device's input lines from standard input and prints what a player
-// would see change after each line.
+// Runs the game: it does the engine's part for the scripts in src/. It builds the scenes, runs the
+// engine stand-in's frame loop on the device's input lines from standard input and prints what a
+// player would see change after each line.
 //   dotnet run --project example -- [scene]        ("Splash" when none is named; lines: README.md)
 using System;
 using System.Collections.Generic;

@@ -40,7 +40,7 @@ public class Retry_Dialog : MonoBehaviour {
 					
 					// Respawns at whichever entry of locations is nearest the helicopter's local
 					// position.
-					parentHingeJoint.transform.position=shortTestDistance();
+					parentHingeJoint.transform.position=nearestLocation();
 					resetPhysics();
 					
 					pauseButton.SetActive(true);//forPausebutton
@@ -79,7 +79,7 @@ public class Retry_Dialog : MonoBehaviour {
     /// Returns the nearest entry in locations, keeping the earlier one on a tie. It needs at least
     /// one entry, or locations[0] throws.
     /// </summary>
-    Vector3 shortTestDistance()
+    Vector3 nearestLocation()
     {
         Vector3 temp = locations[0];
         float distance = Vector3.Distance(parentHingeJoint.transform.localPosition, locations[0]);

@@ -4,9 +4,9 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of ../shared/jobs.md, through the example's scenes and the device's input lines
-// (pixels: README.md), with the branches the job rests on.
-public class JobTests
+// One test for each thing the game does, through the example's scenes and the device's input
+// lines (pixels: README.md), with the branches it rests on.
+public class GameTests
 {
     Device device;
 
